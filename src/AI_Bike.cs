@@ -172,7 +172,7 @@ public class AI_Bike : UnityEngine.MonoBehaviour
     {
         // The waypoint is flattened to the rider's own height, so only the horizontal offset
         // drives steering.
-        UnityEngine.Vector3 tr = this.transform.InverseTransformPoint(new UnityEngine.Vector3(this.waypoints[this.currentWaypoint].position.x, this.transform.position.y, this.waypoints[this.currentWaypoint].position.z));
+        UnityEngine.Vector3 tr = AI_Bike.Toward(this.transform, this.waypoints[this.currentWaypoint]);
         if (this.currentWaypoint > 0)
         {
             this.wayPoint = this.waypoints[(this.currentWaypoint - 1)];
@@ -245,19 +245,37 @@ public class AI_Bike : UnityEngine.MonoBehaviour
     
     public virtual void GetWaypoints()
     {
+        this.waypoints = AI_Bike.GetWaypoints(this.waypointContainer);
+    }
+    
+    /// <summary>
+    /// The waypoints that the riders follow, shared with the player's bike.
+    /// </summary>
+    public static UnityEngine.Transform[] GetWaypoints(UnityEngine.GameObject waypointContainer)
+    {
         // The result includes the container's own transform. It is skipped, so the children shift
         // down one slot.
-        UnityEngine.Transform[] all = this.waypointContainer.GetComponentsInChildren<UnityEngine.Transform>();
-        this.waypoints = this.waypointContainer.GetComponentsInChildren<UnityEngine.Transform>();
+        UnityEngine.Transform[] all = waypointContainer.GetComponentsInChildren<UnityEngine.Transform>();
+        UnityEngine.Transform[] waypoints = waypointContainer.GetComponentsInChildren<UnityEngine.Transform>();
         int count = 0;
         foreach (UnityEngine.Transform child in all)
         {
-            if (child != this.waypointContainer.transform)
+            if (child != waypointContainer.transform)
             {
-                this.waypoints[count] = child;
+                waypoints[count] = child;
                 count++;
             }
         }
+        return waypoints;
+    }
+    
+    /// <summary>
+    /// The waypoint as the rider sees it, flattened to the rider's own height; a waypoint is
+    /// reached when this is shorter than changer.
+    /// </summary>
+    public static UnityEngine.Vector3 Toward(UnityEngine.Transform rider, UnityEngine.Transform waypoint)
+    {
+        return rider.InverseTransformPoint(new UnityEngine.Vector3(waypoint.position.x, rider.position.y, waypoint.position.z));
     }
     
     public virtual void Reset()
@@ -266,6 +284,25 @@ public class AI_Bike : UnityEngine.MonoBehaviour
         this.transform.position = new UnityEngine.Vector3(this.wayPoint.position.x, (this.wayPoint.position.y + 2), this.wayPoint.position.z);
         this.transform.rotation = this.wayPoint.localRotation;
         this.StartCoroutine(this.make_false());
+    }
+    
+    /// <summary>
+    /// Sent by the trigger zones; like the inputs set above, these reach the wheels at the next
+    /// Update.
+    /// </summary>
+    public virtual void Turn(int steer)
+    {
+        this.SteerInput = steer;
+    }
+    
+    public virtual void Speed(int motor)
+    {
+        this.mototrInput = motor;
+    }
+    
+    public virtual void StopNow()
+    {
+        this.mototrInput = -1;
     }
     
     public virtual void Win()
