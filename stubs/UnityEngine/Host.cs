@@ -169,6 +169,8 @@ namespace UnityEngine
 		internal static void Remove (GameObject o)
 		{
 			objects.Remove(o);
+			foreach (Component c in o.components)
+				c.destroyed = true;
 			foreach (Transform child in o.transform.children.ToArray())
 				Object.Destroy(child.gameObject);
 		}
