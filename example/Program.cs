@@ -38,7 +38,7 @@ public static class Program
 		Host.Frames(1);
 		Host.Load("Menu");
 		Host.Frames(2);
-		Show("Main menu");
+		Show("Main menu, background " + RenderSettings.skybox.name);
 
 		MenuGUI menu = Find<MenuGUI>("MenuGUI");
 		Tap(menu.CustomR);
@@ -49,13 +49,14 @@ public static class Program
 		Tap(menu.BikeR);
 		Show("Touch chosen, controls: \"" + MotoBike_01.Controls + "\"");
 		Tap(menu.MultiR);
+		Host.Frames(1);
 		Show("Multiplayer");
 		Host.Load("Menu");
 		Host.Frames(1);
 		menu = Find<MenuGUI>("MenuGUI");
 		Tap(menu.fbR);
 		Tap(menu.MoreGamesR);
-		Show("Links, menu again (controls: \"" + MotoBike_01.Controls + "\")");
+		Show("Links, menu again (background " + RenderSettings.skybox.name + ", controls: \"" + MotoBike_01.Controls + "\")");
 		Host.Press(KeyCode.Escape);
 		Host.Frames(3);
 		Show("Exit dialog");
@@ -101,11 +102,9 @@ public static class Program
 		Tap(shop.R_ArrowR);
 		Tap(shop.L_ArrowR);
 		Tap(Find<TrackGUI>("TrackManager").PlayR);
-		Show("Track 1 chosen");
 
 		Race();
 
-		Find<MenuGUI>("MenuGUI");
 		Host.Press(KeyCode.Escape);
 		Host.Frames(3);
 		Tap(Find<MenuGUI>("MenuGUI").NoR);
