@@ -120,14 +120,14 @@ public static class Program
 		Show("Countdown");
 		Track.Ride(4f);
 		Show("Go!");
-		Input.acceleration = new Vector3(0.3f, 0, 0);
+		Host.Tilt(new Vector3(0.3f, 0, 0));
 		Track.Ride(3f);
 		Show("Racing, tilted right: front wheel steers " + Find<MotoBike_01>("Player").WheelF.steerAngle);
 		myPosition hud = Find<myPosition>("Player");
 		Tap(hud.PauseButtonR);
 		Show("Paused");
 		Tap(hud.ResumeR);
-		Input.acceleration = new Vector3(0, 0, 0);
+		Host.Tilt(new Vector3(0, 0, 0));
 		while (hud.myLap < 3)
 			Track.Ride(0.1f);
 		Show("Finish banner");

@@ -37,8 +37,9 @@ public class MotoBike_01 : MonoBehaviour {
 			steer = tr.x / tr.magnitude;
 		else if(Controls == "Sensor")
 			steer = Input.acceleration.x;
-		else foreach(Touch touch in Input.touches)
-			steer = touch.position.x < Screen.width / 2 ? -1 : 1;
+		else
+			foreach(Touch touch in Input.touches)
+				steer = touch.position.x < Screen.width / 2 ? -1 : 1;
 		WheelR.motorTorque = Torque;
 		WheelF.steerAngle = SteerAngle * steer;
 		

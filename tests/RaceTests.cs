@@ -93,15 +93,15 @@ public class RaceTests
 		Play.Race();
 		Track.Ride(5.5f);
 		MotoBike_01 bike = Program.Find<MotoBike_01>("Player");
-		Input.acceleration = new Vector3(0.5f, 0, 0);
+		Host.Tilt(new Vector3(0.5f, 0, 0));
 		Host.Frames(1);
 		Assert.Equal(10, bike.WheelF.steerAngle);
 		Assert.Equal(bike.Torque, bike.WheelR.motorTorque);
 		MotoBike_01.Controls = "";
-		Input.touches = new[] { new Touch { position = new Vector2(100, 400) } };
+		Host.Touch(new Vector2(100, 400));
 		Host.Frames(1);
 		Assert.Equal(-20, bike.WheelF.steerAngle);
-		Input.touches = new[] { new Touch { position = new Vector2(1000, 400) } };
+		Host.Touch(new Vector2(1000, 400));
 		Host.Frames(1);
 		Assert.Equal(20, bike.WheelF.steerAngle);
 		MotoBike_01.Controls = "Sensor";
@@ -206,10 +206,10 @@ public class RaceTests
 		myPosition hud = Play.Race();
 		MotoBike_01 bike = Program.Find<MotoBike_01>("Player");
 		Finish(hud);
-		Input.acceleration = new Vector3(1, 0, 0);
+		Host.Tilt(new Vector3(1, 0, 0));
 		Track.Ride(1);
 		Assert.True(Mathf.Abs(bike.WheelF.steerAngle) < bike.SteerAngle / 2);
-		Input.acceleration = Vector3.zero;
+		Host.Tilt(Vector3.zero);
 	}
 
 	[Fact]

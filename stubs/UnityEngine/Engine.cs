@@ -52,9 +52,12 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		public static Vector3 acceleration;
-		public static Touch[] touches = new Touch[0];
+		internal static Vector3 tilt;
+		internal static Touch[] touching = new Touch[0];
 		internal static KeyCode[] down = new KeyCode[0], up = new KeyCode[0];
+
+		public static Vector3 acceleration { get { return tilt; } }
+		public static Touch[] touches { get { return touching; } }
 
 		public static bool GetKeyDown (KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp (KeyCode key) { return up.Contains(key); }
@@ -144,13 +147,9 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
-		public bool mute, isPlaying;
+		public bool mute;
 
-		public void Play ()
-		{
-			isPlaying = true;
-			Host.Record("play " + clip.name);
-		}
+		public void Play () { Host.Record("play " + clip.name); }
 
 		public void PlayOneShot (AudioClip clip, float volumeScale = 1) { Host.Record("play once " + clip.name); }
 	}

@@ -43,8 +43,8 @@ namespace UnityEngine
 			taps.Clear();
 			pressed.Clear();
 			Input.down = Input.up = new KeyCode[0];
-			Input.touches = new Touch[0];
-			Input.acceleration = Vector3.zero;
+			Input.touching = new Touch[0];
+			Input.tilt = Vector3.zero;
 			Time.time = 0;
 			Application.loadedLevelName = string.Empty;
 			Time.timeScale = 1;
@@ -82,6 +82,10 @@ namespace UnityEngine
 
 		/// <summary>The key goes down in the next frame and up in the one after.</summary>
 		public static void Press (KeyCode key) { pressed.Add(key); }
+
+		/// <summary>The device's tilt and the fingers on the screen, from the next frame on.</summary>
+		public static void Tilt (Vector3 acceleration) { Input.tilt = acceleration; }
+		public static void Touch (params Vector2[] positions) { Input.touching = positions.Select(p => new Touch { position = p }).ToArray(); }
 
 		public static void Seconds (float seconds) { Frames((int)Math.Ceiling(seconds / FrameTime)); }
 

@@ -23,11 +23,10 @@ namespace UnityEngine
 		{
 			GameObject go = o as GameObject;
 			if (go)
+			{
 				Host.Remove(go);
-			else if (o is Component)
-				((Component)o).gameObject.components.Remove((Component)o);
-			if (!ReferenceEquals(o, null))
-				o.destroyed = true;
+				go.destroyed = true;
+			}
 		}
 
 		public static void DontDestroyOnLoad (Object o)
