@@ -81,7 +81,7 @@ public class RaceTests
 		GameObject.Find("TriggerSpeed").SendMessage("OnTriggerEnter", ai.collider);
 		Host.Frames(1);
 		Assert.Equal(0, ai.WheelR.motorTorque);
-		Assert.Equal(9, ai.WheelF.steerAngle);
+		Assert.Equal(9, ai.WheelF.steerAngle); // the steer angle that AI_Bike gives itself at the host's pace
 		GameObject.Find("backTrigger").SendMessage("OnTriggerEnter", ai.collider);
 		Host.Frames(1);
 		Assert.Equal(-ai.Torque, ai.WheelR.motorTorque);
