@@ -157,17 +157,9 @@ public static class Scenes
 			bike.BikeName = Bikes[i];
 			bike.BikePrice = BikePrices[i];
 			bike.bikeIndex = i;
-			bike.mySkin = Skin();
 			bike.Specs = Tex(Bikes[i] + " specs");
-			bike.Lock = Tex("Lock");
-			bike.PriceTag = Tex("Price tag");
 			bike.SpecsR = new Rect(880, 150, 350, 300);
-			bike.LockR = new Rect(590, 300, 100, 100);
-			bike.PriceTagR = new Rect(540, 560, 200, 80);
-			bike.PriceR = new Rect(560, 570, 160, 60);
-			bike.SelectR = new Rect(540, 660, 200, 100);
-			bike.SelectStyle = Style("Select");
-			bike.BuyStyle = Style("Buy");
+			ForSale(bike);
 		}
 	}
 
@@ -182,16 +174,22 @@ public static class Scenes
 			rider.PlayerName = Riders[i];
 			rider.PlayerPrice = RiderPrices[i];
 			rider.playerIndex = i;
-			rider.mySkin = Skin();
-			rider.Lock = Tex("Lock");
-			rider.PriceTag = Tex("Price tag");
-			rider.LockR = new Rect(590, 300, 100, 100);
-			rider.PriceTagR = new Rect(540, 560, 200, 80);
-			rider.PriceR = new Rect(560, 570, 160, 60);
-			rider.SelectR = new Rect(540, 660, 200, 100);
-			rider.SelectStyle = Style("Select");
-			rider.BuyStyle = Style("Buy");
+			ForSale(rider);
 		}
+	}
+
+	/// <summary>The lock, price and buy or select button that BikeLocked and PlayerLocked both draw.</summary>
+	static void ForSale (dynamic item)
+	{
+		item.mySkin = Skin();
+		item.Lock = Tex("Lock");
+		item.PriceTag = Tex("Price tag");
+		item.LockR = new Rect(590, 300, 100, 100);
+		item.PriceTagR = new Rect(540, 560, 200, 80);
+		item.PriceR = new Rect(560, 570, 160, 60);
+		item.SelectR = new Rect(540, 660, 200, 100);
+		item.SelectStyle = Style("Select");
+		item.BuyStyle = Style("Buy");
 	}
 
 	static void TrackSelection ()
