@@ -83,18 +83,19 @@ namespace UnityEngine
 	{
 		public static Matrix4x4 matrix = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, Vector3.one);
 
-		static string Place (Rect r)
+		static Rect OnScreen (Rect r)
 		{
-			Vector3 p = matrix.MultiplyPoint(new Vector3(r.x, r.y, 0));
-			return "(" + p.x + ", " + p.y + ")";
+			Vector3 min = matrix.MultiplyPoint(new Vector3(r.x, r.y, 0));
+			Vector3 max = matrix.MultiplyPoint(new Vector3(r.x + r.width, r.y + r.height, 0));
+			return new Rect(min.x, min.y, max.x - min.x, max.y - min.y);
 		}
+
+		static string Place (Rect onScreen) { return "(" + onScreen.x + ", " + onScreen.y + ")"; }
 
 		public static bool Button (Rect r, string text, GUIStyle style)
 		{
-			Host.drawn.Add("[" + style.name + text + "] " + Place(r));
-			Vector3 min = matrix.MultiplyPoint(new Vector3(r.x, r.y, 0));
-			Vector3 max = matrix.MultiplyPoint(new Vector3(r.x + r.width, r.y + r.height, 0));
-			Rect onScreen = new Rect(min.x, min.y, max.x - min.x, max.y - min.y);
+			Rect onScreen = OnScreen(r);
+			Host.drawn.Add("[" + style.name + text + "] " + Place(onScreen));
 			int i = Host.taps.FindIndex(onScreen.Contains);
 			if (i < 0)
 				return false;
@@ -103,11 +104,11 @@ namespace UnityEngine
 			return true;
 		}
 
-		public static void Label (Rect r, string text, GUIStyle style) { Host.drawn.Add("\"" + text + "\" " + Place(r)); }
+		public static void Label (Rect r, string text, GUIStyle style) { Host.drawn.Add("\"" + text + "\" " + Place(OnScreen(r))); }
 
 		public static void DrawTexture (Rect r, Texture image, ScaleMode scaleMode = ScaleMode.StretchToFill, bool alphaBlend = true, float imageAspect = 0)
 		{
-			Host.drawn.Add("<" + image.name + "> " + Place(r));
+			Host.drawn.Add("<" + image.name + "> " + Place(OnScreen(r)));
 		}
 	}
 
