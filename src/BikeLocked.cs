@@ -90,6 +90,7 @@ public class BikeLocked : UnityEngine.MonoBehaviour
             UnityEngine.GUI.Label(this.PriceR, "$ " + this.BikePrice.ToString(), this.mySkin.customStyles[7]);
             if (UnityEngine.GUI.Button(this.SelectR, string.Empty, this.BuyStyle))
             {
+                this.TotalCredits = ((int)(UnityEngine.PlayerPrefs.GetInt("Credits")));
                 // Credits must exceed the price; an equal balance is refused.
                 if (this.TotalCredits > this.BikePrice && this.locked)
                 {

@@ -86,6 +86,7 @@ public class PlayerLocked : MonoBehaviour {
 			// picks which.
 			if(GUI.Button(SelectR,string.Empty,BuyStyle)) 
 			{
+				TotalCredits = PlayerPrefs.GetInt("Credits");
 				
 				// A purchase needs enough credits. The remaining balance is saved right away, e.g.
 				// 1000 - 400 stores 800.

@@ -4,27 +4,36 @@ using Xunit;
 public class ShopTests
 {
 	[Fact]
-	public void ABikeBoughtInTheGarageIsPaidAndSelected ()
+	public void ABikeBoughtInTheGarageIsPaidAndSelectedAndTheNextIsTestedAgainstTheBalanceLeft ()
 	{
-		Play.Scene("Menu", 5000);
+		Play.Scene("Menu", 6000);
 		PlayerPrefs.SetInt("XP", 70);
 		MenuGUI menu = Program.Find<MenuGUI>("MenuGUI");
 		Program.Tap(menu.CustomR);
 		Program.Tap(menu.BikeR);
 		Host.Frames(1);
-		Assert.True(Play.Shows("\"$ 5000\""));
+		Assert.True(Play.Shows("\"$ 6000\""));
 		Assert.True(Play.Shows("\"70\""));
-		Program.Tap(Program.Find<GarageGUI>("GarageGUI").R_ArrowR);
+		GarageGUI garage = Program.Find<GarageGUI>("GarageGUI");
+		Program.Tap(garage.R_ArrowR);
 		Host.Frames(1);
-		BikeLocked bike = Program.Find<BikeLocked>("CBR_Blue");
+		Program.Tap(garage.R_ArrowR);
+		Host.Frames(1);
+		BikeLocked bike = Program.Find<BikeLocked>("Ninja_Green");
 		Program.Tap(bike.SelectR);
 		Assert.Contains("play once buy", Host.events);
-		Assert.Equal(3000, PlayerPrefs.GetInt("Credits"));
-		Assert.Equal(3000, GarageGUI.myCredits);
+		Assert.Equal(2000, PlayerPrefs.GetInt("Credits"));
+		Assert.Equal(2000, GarageGUI.myCredits);
+		Program.Tap(garage.L_ArrowR);
+		Host.Frames(1);
+		Program.Tap(Program.Find<BikeLocked>("CBR_Blue").SelectR);
+		Assert.Equal("Locked", PlayerPrefs.GetString("CBR_Blue"));
+		Assert.Equal(2000, PlayerPrefs.GetInt("Credits"));
+		Program.Tap(garage.R_ArrowR);
 		Host.Frames(1);
 		Program.Tap(bike.SelectR);
-		Assert.Equal(1, PlayerPrefs.GetInt("BikeIndex"));
-		Assert.Equal(1, BikeIndex.myIndex);
+		Assert.Equal(2, PlayerPrefs.GetInt("BikeIndex"));
+		Assert.Equal(2, BikeIndex.myIndex);
 		Assert.Equal("Menu", Application.loadedLevelName);
 	}
 
@@ -45,9 +54,9 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void TheSavedRiderShowsFirstAndOneIsBoughtWithExactlyItsPrice ()
+	public void TheSavedRiderShowsFirstAndASecondIsBoughtWithExactlyTheBalanceLeft ()
 	{
-		Play.Scene("Menu", 1500);
+		Play.Scene("Menu", 4500);
 		PlayerPrefs.SetInt("PlayerIndex", 3);
 		MenuGUI menu = Program.Find<MenuGUI>("MenuGUI");
 		Program.Tap(menu.CustomR);
@@ -61,6 +70,11 @@ public class ShopTests
 		Program.Tap(shop.L_ArrowR);
 		Program.Tap(shop.R_ArrowR);
 		Program.Tap(shop.R_ArrowR);
+		Program.Tap(shop.R_ArrowR);
+		Host.Frames(1);
+		Program.Tap(Program.Find<PlayerLocked>("Player_3").SelectR);
+		Assert.Equal(1500, PlayerPrefs.GetInt("Credits"));
+		Program.Tap(shop.L_ArrowR);
 		Host.Frames(1);
 		PlayerLocked rider = Program.Find<PlayerLocked>("Player_2");
 		Program.Tap(rider.SelectR);
