@@ -256,7 +256,7 @@ public class AI_Bike : UnityEngine.MonoBehaviour
         // The result includes the container's own transform. It is skipped, so the children shift
         // down one slot.
         UnityEngine.Transform[] all = waypointContainer.GetComponentsInChildren<UnityEngine.Transform>();
-        UnityEngine.Transform[] waypoints = waypointContainer.GetComponentsInChildren<UnityEngine.Transform>();
+        UnityEngine.Transform[] waypoints = new UnityEngine.Transform[(all.Length - 1)];
         int count = 0;
         foreach (UnityEngine.Transform child in all)
         {
@@ -282,7 +282,7 @@ public class AI_Bike : UnityEngine.MonoBehaviour
     {
         // Respawns 2 units above the previous waypoint, facing its rotation.
         this.transform.position = new UnityEngine.Vector3(this.wayPoint.position.x, (this.wayPoint.position.y + 2), this.wayPoint.position.z);
-        this.transform.rotation = this.wayPoint.localRotation;
+        this.transform.rotation = this.wayPoint.rotation;
         this.StartCoroutine(this.make_false());
     }
     

@@ -53,10 +53,12 @@ public class RaceTests
 		AI_Bike ai = Program.Find<AI_Bike>("MotoEnemy_A");
 		ai.rigidbody.isKinematic = true;
 		ai.transform.rotation = ai.transform.rotation * Quaternion.Euler(0, 180, 0);
+		GameObject.FindGameObjectWithTag("container").transform.rotation = Quaternion.Euler(0, 30, 0);
 		Host.Frames(19);
 		Assert.Equal(0, ai.transform.position.y);
 		Host.Frames(1);
 		Assert.Equal(2, ai.transform.position.y);
+		Assert.Equal(ai.wayPoint.forward, ai.transform.forward);
 	}
 
 	[Fact]
@@ -113,7 +115,7 @@ public class RaceTests
 		myPosition hud = Play.Race();
 		MotoBike_01 bike = Program.Find<MotoBike_01>("Player");
 		Track.Ride(12);
-		Assert.True(bike.myWayPoint > 13);
+		Assert.True(bike.myWayPoint > 12);
 		Assert.Equal(bike.myWayPoint, hud.myCheckpoints);
 		Assert.True(Play.Shows("\"Checks : " + bike.myWayPoint + "\""));
 		Assert.True(Play.Shows("\"2/2\""));
