@@ -55,14 +55,14 @@ public class AI_Bike : UnityEngine.MonoBehaviour
     
     public virtual void Start()
     {
-        this.waypointContainer = ((UnityEngine.GameObject)(UnityEngine.GameObject.FindGameObjectWithTag("container")));
+        this.waypointContainer = UnityEngine.GameObject.FindGameObjectWithTag("container");
         this.GetWaypoints();
         // CoM's local position is used as a rigidbody-local point, so CoM should be a direct child
         // of this object.
-        this.rigidbody.centerOfMass = new UnityEngine.Vector3(this.CoM.localPosition.x, this.CoM.localPosition.y, this.CoM.localPosition.z);
+        this.rigidbody.centerOfMass = this.CoM.localPosition;
         this.rigidbody.interpolation = UnityEngine.RigidbodyInterpolation.Interpolate;
         this.enemies = UnityEngine.GameObject.FindGameObjectsWithTag("Enemy");
-        this.player = ((UnityEngine.GameObject)(UnityEngine.GameObject.FindGameObjectWithTag("Player")));
+        this.player = UnityEngine.GameObject.FindGameObjectWithTag("Player");
     }
     
     public virtual void FixedUpdate()

@@ -39,8 +39,8 @@ public class BikeLocked : UnityEngine.MonoBehaviour
     
     public virtual void Start()
     {
-        this.creditManager = ((UnityEngine.GameObject)(UnityEngine.GameObject.Find("CreditManager")));
-        this.TotalCredits = ((int)(UnityEngine.PlayerPrefs.GetInt("Credits")));
+        this.creditManager = UnityEngine.GameObject.Find("CreditManager");
+        this.TotalCredits = UnityEngine.PlayerPrefs.GetInt("Credits");
         // This bike is always owned, so at least one bike can be chosen.
         if (this.BikeName == "CBR_Red")
         {
@@ -90,7 +90,7 @@ public class BikeLocked : UnityEngine.MonoBehaviour
             UnityEngine.GUI.Label(this.PriceR, "$ " + this.BikePrice.ToString(), this.mySkin.customStyles[7]);
             if (UnityEngine.GUI.Button(this.SelectR, string.Empty, this.BuyStyle))
             {
-                this.TotalCredits = ((int)(UnityEngine.PlayerPrefs.GetInt("Credits")));
+                this.TotalCredits = UnityEngine.PlayerPrefs.GetInt("Credits");
                 // Credits must exceed the price; an equal balance is refused.
                 if (this.TotalCredits > this.BikePrice && this.locked)
                 {

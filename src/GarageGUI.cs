@@ -69,19 +69,19 @@ public class GarageGUI : MonoBehaviour
 		GUI.Label(myXPr, TotalXP.ToString(), mySkin.customStyles[8]);
 		if (GUI.Button(R_ArrowR, string.Empty, R_Arrow))
 		{
-			((Component)Camera.main).SendMessage("Click");
+			Camera.main.SendMessage("Click");
 			// By default, SendMessage logs an error if nothing on bikeManager receives "fwd" or
 			// "Back".
 			bikeManager.SendMessage("fwd");
 		}
 		if (GUI.Button(L_ArrowR, string.Empty, L_Arrow))
 		{
-			((Component)Camera.main).SendMessage("Click");
+			Camera.main.SendMessage("Click");
 			bikeManager.SendMessage("Back");
 		}
 		if (GUI.Button(BackR, string.Empty, BackStyle))
 		{
-			((Component)Camera.main).SendMessage("Click");
+			Camera.main.SendMessage("Click");
 			// The flag is cleared before the Menu scene loads.
 			MenuGUI.per_show_ads = false;
 			Application.LoadLevel("Menu");

@@ -19,7 +19,7 @@ public class GetRandomTex : MonoBehaviour
 	/// </summary>
 	public virtual void Start()
 	{
-		((Component)this).gameObject.renderer.material.mainTexture = Tex[temp];
+		gameObject.renderer.material.mainTexture = Tex[temp];
 	}
 
 	public virtual void Update()

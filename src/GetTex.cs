@@ -22,13 +22,13 @@ public class GetTex : MonoBehaviour
 		if (isBike)
 		{
 			index = PlayerPrefs.GetInt("BikeIndex");
-			((Component)this).renderer.material.mainTexture = Tex[index];
+			renderer.material.mainTexture = Tex[index];
 		}
 		else
 		{
 			index = PlayerPrefs.GetInt("PlayerIndex");
 		}
-		((Component)this).renderer.material.mainTexture = Tex[index];
+		renderer.material.mainTexture = Tex[index];
 	}
 
 	public virtual void Main()

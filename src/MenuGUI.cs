@@ -145,7 +145,7 @@ public class MenuGUI : MonoBehaviour
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
 		// Any object named Lobby in the scene is removed.
 		GameObject val = GameObject.Find("Lobby");
-		Destroy((UnityEngine.Object)val);
+		Destroy(val);
 		// Every menu start resets controls to Sensor, in both the static field and prefs, and
 		// overwrites any saved Touch choice.
 		MotoBike_01.Controls = "Sensor";
@@ -206,19 +206,19 @@ public class MenuGUI : MonoBehaviour
 			}
 			if (GUI.Button(QuickR, string.Empty, QuickStyle))
 			{
-				((Component)Camera.main).SendMessage("Click");
+				Camera.main.SendMessage("Click");
 				isMain = false;
 				Application.LoadLevel("TrackSelection");
 			}
 			if (GUI.Button(CustomR, string.Empty, CustomStyle))
 			{
-				((Component)Camera.main).SendMessage("Click");
+				Camera.main.SendMessage("Click");
 				isCustom = true;
 				isMain = false;
 			}
 			if (GUI.Button(ControlsR, string.Empty, ControlsStyle))
 			{
-				((Component)Camera.main).SendMessage("Click");
+				Camera.main.SendMessage("Click");
 				isControls = true;
 				isMain = false;
 			}
@@ -232,17 +232,17 @@ public class MenuGUI : MonoBehaviour
 			GUI.DrawTexture(LogoR, Logo);
 			if (GUI.Button(PlayerR, string.Empty, PlayerStyle))
 			{
-				((Component)Camera.main).SendMessage("Click");
+				Camera.main.SendMessage("Click");
 				Application.LoadLevel("PlayerSelection");
 			}
 			if (GUI.Button(BikeR, string.Empty, BikeStyle))
 			{
-				((Component)Camera.main).SendMessage("Click");
+				Camera.main.SendMessage("Click");
 				Application.LoadLevel("Garage");
 			}
 			if (GUI.Button(BackR, string.Empty, BackStyle))
 			{
-				((Component)Camera.main).SendMessage("Click");
+				Camera.main.SendMessage("Click");
 				isMain = true;
 				isCustom = false;
 			}
@@ -252,7 +252,7 @@ public class MenuGUI : MonoBehaviour
 			GUI.DrawTexture(LogoR, Logo);
 			if (GUI.Button(PlayerR, string.Empty, SensorStyle))
 			{
-				((Component)Camera.main).SendMessage("Click");
+				Camera.main.SendMessage("Click");
 				MotoBike_01.Controls = "Sensor";
 				PlayerPrefs.SetString("Controls", "Sensor");
 				isMain = true;
@@ -260,7 +260,7 @@ public class MenuGUI : MonoBehaviour
 			}
 			if (GUI.Button(BikeR, string.Empty, TouchStyle))
 			{
-				((Component)Camera.main).SendMessage("Click");
+				Camera.main.SendMessage("Click");
 				// Touch is stored as an empty string. The static field and prefs are always
 				// written together so they stay in step.
 				MotoBike_01.Controls = string.Empty;
@@ -270,7 +270,7 @@ public class MenuGUI : MonoBehaviour
 			}
 			if (GUI.Button(BackR, string.Empty, BackStyle))
 			{
-				((Component)Camera.main).SendMessage("Click");
+				Camera.main.SendMessage("Click");
 				isMain = true;
 				isControls = false;
 			}
@@ -282,14 +282,14 @@ public class MenuGUI : MonoBehaviour
 			GUI.Label(label2, "Do You Want to Check out" + "\n" + "More Games", myskin.customStyles[10]);
 			if (GUI.Button(YesR, string.Empty, YesStyle))
 			{
-				((Component)Camera.main).SendMessage("Click");
+				Camera.main.SendMessage("Click");
 				isMain = true;
 				ShowDialog = false;
 				Application.OpenURL("https://play.google.com/store/apps/developer?id=ExampleStudio-3D");
 			}
 			if (GUI.Button(NoR, string.Empty, NoStyle))
 			{
-				((Component)Camera.main).SendMessage("Click");
+				Camera.main.SendMessage("Click");
 				// Choosing No in the more-games dialog is the quit path.
 				showAdAndExit();
 			}
@@ -308,7 +308,7 @@ public class MenuGUI : MonoBehaviour
 			GUI.Label(dia_labelR, "Sign in To See Leaderboard", myskin.customStyles[10]);
 			if (GUI.Button(google1R, string.Empty, google))
 			{
-				((Component)Camera.main).SendMessage("Click");
+				Camera.main.SendMessage("Click");
 				PlayServices.SendMessage("SignIn");
 				show_dialogue2 = false;
 				isMain = true;
@@ -328,7 +328,7 @@ public class MenuGUI : MonoBehaviour
 	{
 		GameObject val = new GameObject();
 		val.AddComponent("AdmobInterstitial");
-		((MonoBehaviour)this).StartCoroutine_Auto(exit1());
+		StartCoroutine_Auto(exit1());
 	}
 
 	public virtual IEnumerator exit1()

@@ -29,7 +29,7 @@ public class TrackGUI : MonoBehaviour
 		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(num, num2, 1f));
 		if (GUI.Button(PlayR, string.Empty, PlayStyle))
 		{
-			((Component)Camera.main).SendMessage("Click");
+			Camera.main.SendMessage("Click");
 			myPosition.myXp = myXp;
 			myPosition.myMoney = myMoney;
 			Application.LoadLevel((trackManager.GetComponent<TrackManager>().TrackToSelect + 1).ToString());

@@ -323,7 +323,7 @@ public class myPos : MonoBehaviour {
 			// MyScore keeps the largest race time in milliseconds seen so far.
 			if(PlayerPrefs.HasKey("MyScore"))
 			{
-				TimeComp = (long)PlayerPrefs.GetInt("MyScore");
+				TimeComp = PlayerPrefs.GetInt("MyScore");
 			}
 			else {
 				TimeComp = 0;
