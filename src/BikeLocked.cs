@@ -97,8 +97,7 @@ public class BikeLocked : UnityEngine.MonoBehaviour
                     UnityEngine.Camera.main.SendMessage("Buy");
                     UnityEngine.PlayerPrefs.SetString(this.BikeName, "Unlocked");
                     // Credits are stored as int, so the long difference is narrowed back.
-                    int a_result = ((int)(this.TotalCredits - this.BikePrice));
-                    UnityEngine.PlayerPrefs.SetInt("Credits", a_result);
+                    UnityEngine.PlayerPrefs.SetInt("Credits", (int)(this.TotalCredits - this.BikePrice));
                     this.locked = false;
                     this.creditManager.GetComponent<CreditManager>().UpdateCredits();
                     // Hiding the buy UI turns the same SelectR into the select button.

@@ -158,10 +158,9 @@ public class MenuGUI : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool released = true;
 		// Escape toggles between the main screen and whichever dialog is open. isMain is tested
 		// first, so from the main screen Escape always opens the exit dialog.
-		if (Input.GetKeyUp(KeyCode.Escape) == released)
+		if (Input.GetKeyUp(KeyCode.Escape))
 		{
 			if (isMain)
 			{
@@ -173,14 +172,10 @@ public class MenuGUI : MonoBehaviour
 				show_dialogue2 = false;
 				isMain = true;
 			}
-			else
+			else if (ShowDialog)
 			{
-				bool flag = ShowDialog;
-				if (flag)
-				{
-					ShowDialog = false;
-					isMain = true;
-				}
+				ShowDialog = false;
+				isMain = true;
 			}
 		}
 	}

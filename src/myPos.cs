@@ -260,12 +260,10 @@ public class myPos : MonoBehaviour {
 			else if(FinishDone)
 			{
 				GUI.DrawTexture(StatsR, StatsTex);
-				int d = 0;
 				// final_posR and selected_names need pos_sys (7) entries. The player's row shows
 				// "You" and the race time.
 				for(int i=0; i<pos_sys; i++)
 				{
-					d = i*2;
 					if(i+1 != Position)
 					GUI.Label(final_posR[i], selected_names[i], mySkin.customStyles[6]);
 					else

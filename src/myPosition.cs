@@ -347,10 +347,9 @@ public class myPosition:MonoBehaviour {
 			long  LastScore;
 				if(PlayerPrefs.HasKey("MyScore"))LastScore = PlayerPrefs.GetInt("MyScore");
 					else LastScore =0;
-				var M1 = LastScore;
 				// A higher stored value is replaced only by a longer time, so the saved score
 				// keeps the longest race.
-				if(M1 < TimeMiliSec)PlayerPrefs.SetInt("MyScore", ((int)TimeMiliSec));
+				if(LastScore < TimeMiliSec)PlayerPrefs.SetInt("MyScore", ((int)TimeMiliSec));
    			
    				// Only places 1 to 3 earn experience and credits, indexed 0 to 2 in the static
    				// arrays; other places save nothing.
