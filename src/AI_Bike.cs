@@ -36,7 +36,7 @@ public class AI_Bike : UnityEngine.MonoBehaviour
     public bool stop;
     private bool flag;
     private int counter;
-    private int distance_is;
+    private int last_distance;
     private UnityEngine.GameObject[] enemies;
     private UnityEngine.GameObject player;
     private bool start_flag;
@@ -214,7 +214,7 @@ public class AI_Bike : UnityEngine.MonoBehaviour
             // Counting starts only after the first waypoint is reached. A frame counts as stuck
             // when the whole-unit distance did not change, the distance is above 30, or the rider
             // fell below y = -100.
-            if ((my_distance == this.distance_is || my_distance > 30 || !(this.transform.position.y >= -100)) && this.start_flag)
+            if ((my_distance == this.last_distance || my_distance > 30 || !(this.transform.position.y >= -100)) && this.start_flag)
             {
                 this.counter++;
                 if (this.counter == 30)
@@ -226,7 +226,7 @@ public class AI_Bike : UnityEngine.MonoBehaviour
             {
                 this.counter = 0;
             }
-            this.distance_is = my_distance;
+            this.last_distance = my_distance;
         }
         // Looping back to index 0 adds a lap. myWayPoint never wraps, so it keeps a running total
         // of waypoints passed.

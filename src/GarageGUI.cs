@@ -59,9 +59,9 @@ public class GarageGUI : MonoBehaviour
 		// Scale factors map the 1280x800 design layout onto the real screen, so every Rect is in
 		// design units. A 1920x1200 screen gives 1.5 on both axes; a different aspect ratio
 		// stretches unevenly.
-		float num = Screen.width/native_width;
-		float num2 = Screen.height/native_height;
-		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(num, num2, 1f));
+		float rx = Screen.width/native_width;
+		float ry = Screen.height/native_height;
+		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(rx, ry, 1f));
 		GUI.DrawTexture(CreditR, Credit, ScaleMode.ScaleToFit, true, 0f);
 		// mySkin must have at least nine custom styles.
 		GUI.Label(myCreditsR, "$ " + myCredits, mySkin.customStyles[8]);

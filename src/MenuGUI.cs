@@ -135,8 +135,8 @@ public class MenuGUI : MonoBehaviour
 	{
 		// Each time this component is enabled, a new object carrying AdmobInterstitial is created,
 		// found by type name at runtime.
-		GameObject val = new GameObject();
-		val.AddComponent("AdmobInterstitial");
+		GameObject adObject = new GameObject();
+		adObject.AddComponent("AdmobInterstitial");
 	}
 
 	public virtual void Start()
@@ -144,8 +144,8 @@ public class MenuGUI : MonoBehaviour
 		// The menu layout assumes landscape.
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
 		// Any object named Lobby in the scene is removed.
-		GameObject val = GameObject.Find("Lobby");
-		Destroy(val);
+		GameObject lobby = GameObject.Find("Lobby");
+		Destroy(lobby);
 		// Every menu start resets controls to Sensor, in both the static field and prefs, and
 		// overwrites any saved Touch choice.
 		MotoBike_01.Controls = "Sensor";
@@ -182,9 +182,9 @@ public class MenuGUI : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		float num = Screen.width/native_width;
-		float num2 = Screen.height/native_height;
-		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(num, num2, 1f));
+		float rx = Screen.width/native_width;
+		float ry = Screen.height/native_height;
+		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(rx, ry, 1f));
 		// The sections are separate ifs, not else-ifs. A button that changes the flags can make
 		// the next section draw in the same frame.
 		if (isMain)
@@ -321,8 +321,8 @@ public class MenuGUI : MonoBehaviour
 	/// </summary>
 	public virtual void showAdAndExit()
 	{
-		GameObject val = new GameObject();
-		val.AddComponent("AdmobInterstitial");
+		GameObject adObject = new GameObject();
+		adObject.AddComponent("AdmobInterstitial");
 		StartCoroutine_Auto(exit1());
 	}
 

@@ -24,9 +24,9 @@ public class TrackGUI : MonoBehaviour
 
 	public virtual void OnGUI()
 	{
-		float num = Screen.width/native_width;
-		float num2 = Screen.height/native_height;
-		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(num, num2, 1f));
+		float rx = Screen.width/native_width;
+		float ry = Screen.height/native_height;
+		GUI.matrix = Matrix4x4.TRS(new Vector3(0f, 0f, 0f), Quaternion.identity, new Vector3(rx, ry, 1f));
 		if (GUI.Button(PlayR, string.Empty, PlayStyle))
 		{
 			Camera.main.SendMessage("Click");

@@ -163,9 +163,9 @@ public class myPos : MonoBehaviour {
 			int minutes = (int)Mathf.Floor(timecount/60);
 			int seconds = (int)(timecount%60);
 			// The last field is tenths; e.g. 75.43 s shows "01:15:04".
-			int millisecs = (int)((timecount*10)%10);
+			int tenths = (int)((timecount*10)%10);
 			TimeMiliSec = (long)(timecount * 1000);
-			timeCounter = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, millisecs);	
+			timeCounter = string.Format("{0:00}:{1:00}:{2:00}", minutes, seconds, tenths);	
 		}
 		// This block runs every frame after the finish. flag_finished, once and flag_ended limit
 		// names, rewards and the camera switch to one run, while Finish and "Auto" repeat.

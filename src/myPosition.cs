@@ -124,8 +124,8 @@ public class myPosition:MonoBehaviour {
 		
 		Bikes = GameObject.FindGameObjectsWithTag("Enemy");
 		var  i = 0;
-		foreach (GameObject ua in Bikes){
-			bike_aiscripts[i]= (AI_Bike)ua.GetComponent("AI_Bike");
+		foreach (GameObject bike in Bikes){
+			bike_aiscripts[i]= (AI_Bike)bike.GetComponent("AI_Bike");
 			i+=1;
 		}
 		
@@ -179,12 +179,12 @@ public class myPosition:MonoBehaviour {
 			var  minutes = (int)Mathf.Floor(timecount/60);
 			var  seconds = (int)(timecount % 60);
 			// Tenths of a second, for example 75.46 s gives 754.6 % 10 = 4, shown as "01:15:04".
-			var  CS = (int)(timecount*10 % 10);
+			var  tenths = (int)(timecount*10 % 10);
 			
 			// Race time in milliseconds, cast to int when saved as the score.
 			TimeMiliSec=((long)(timecount*1000));
 			
-			timeCounter = string.Format ("{0:00}:{1:00}:{2:00}",minutes,seconds,CS);						
+			timeCounter = string.Format ("{0:00}:{1:00}:{2:00}",minutes,seconds,tenths);						
 		}
 		
 		// This block runs every frame after the finish; the flags keep the name draw and the
