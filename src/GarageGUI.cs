@@ -44,10 +44,6 @@ public class GarageGUI : MonoBehaviour
 
 	public Texture2D Logo;
 
-	public GarageGUI()
-	{
-	}
-
 	public virtual void Start()
 	{
 		// XP is read once, so it shows 0 when no value is saved.

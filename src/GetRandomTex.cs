@@ -10,10 +10,6 @@ public class GetRandomTex : MonoBehaviour
 
 	public int temp;
 
-	public GetRandomTex()
-	{
-	}
-
 	/// <summary>
 	/// temp must be a valid index into Tex; its default of 0 picks the first texture.
 	/// </summary>

@@ -10,10 +10,6 @@ public class GetTex : MonoBehaviour
 
 	public bool isBike;
 
-	public GetTex()
-	{
-	}
-
 	public virtual void Start()
 	{
 		index = PlayerPrefs.GetInt("BikeIndex");
